@@ -6,9 +6,10 @@ dotnet build src/DesktopManager
 d=$(mktemp -d)
 mkdir "$d/x"
 f="$d/x\\openvr\\openvrpaths.vrpath"
-udcap="$PWD/src/DesktopManager/bin/Debug/net10.0/udcap\\\\"
+bin="$PWD/src/DesktopManager/bin/Debug/net10.0"
+udcap="$bin/udcap\\\\"
 n=0
-run() { XDG_DATA_HOME="$d/x" dotnet src/DesktopManager/bin/Debug/net10.0/DesktopManager.dll; }
+run() { XDG_DATA_HOME="$d/x" dotnet "$bin/DesktopManager.dll"; }
 fail() { echo "FAIL $1: $(cat "$f")"; echo "$n passed, 1 failed"; exit 1; }
 
 # a. the udcap folder goes first, other udcap folders go, the other driver stays; a second run writes nothing
