@@ -57,9 +57,7 @@ namespace AddOpenVRPath
 
             jObject["external_drivers"] = external_drivers;
 
-            json = jObject.ToString();
-
-            System.IO.File.WriteAllText(path, json);
+            System.IO.File.WriteAllText(path, jObject.ToString());
         }
     }
 }
